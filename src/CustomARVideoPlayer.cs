@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// is a custom VideoPlayer for Augmented Reality applications
+/// </summary>
+public class CustomARVideoPlayer
+{
+}
