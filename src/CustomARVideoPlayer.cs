@@ -1,8 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// is a custom VideoPlayer for Augmented Reality applications
-/// </summary>
-public class CustomARVideoPlayer
-{
-}
