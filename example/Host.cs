@@ -93,8 +93,8 @@ public static class Host
 		target1.auco_StartVideoContent.t_AugmentedContent = Make("Intro", target1.t_ARContent.gameObject, typeof(Renderer), typeof(VideoPlayer), typeof(VideoController)).transform;
 		target1.auco_StartVideoContent.b_AutoplayVideo = true;
 		target1.t_ReplayIntroVideoButton = Make("ReplayButton", target1.gameObject, typeof(Canvas)).transform;
-		target1.ac_ButtonPressed = new AudioClip { name = "ButtonPressed" };
-		target1.ac_ScreenSwipe = new AudioClip { name = "ScreenSwipe" };
+		target1.ac_ButtonPressed = new AudioClip();
+		target1.ac_ScreenSwipe = new AudioClip();
 		target1.auco_Array = new[]
 		{
 			Element(target1, "Model", null, typeof(Renderer), typeof(Collider), typeof(Rigidbody)),
@@ -109,7 +109,7 @@ public static class Host
 		target1.auco_Array[1].b_AutoplayVideo = true;
 		target1.auco_Array[1].b_CloseAllOtherContentOnInteraction = true;
 		target1.auco_Array[2].e_AugmentedContent_ButtonMode = ButtonMode.ToggleAndStay;
-		target1.auco_Array[2].ac_AudioButtonPlayback = new AudioClip { name = "Info" };
+		target1.auco_Array[2].ac_AudioButtonPlayback = new AudioClip();
 		target1.auco_Array[3].e_AugmentedContent_ButtonMode = ButtonMode.OpenURLAndStay;
 		target1.auco_Array[3].st_OpenURL = "https://example.org";
 
@@ -128,7 +128,7 @@ public static class Host
 		screenVideo.go_Video = screenVideo.gameObject;
 		screenVideo.img_RePlay = Make("ReplayIcon", screenVideo.gameObject, typeof(Image)).GetComponent<Image>();
 		screenVideo.go_ButtonCanvas = Make("ScreenVideoButtons", null, typeof(Canvas));
-		screenVideo.rt_renderTexture = new RenderTexture { name = "ScreenVideoTexture" };
+		screenVideo.rt_renderTexture = new RenderTexture();
 
 		foreach (VideoPlayer player in GameObject.FindObjectsOfType<VideoPlayer>())
 			player.frameCount = 60;
@@ -144,7 +144,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// An image target whose content group is found at the target itself and pinned to screenAnchor when forced.
+	/// An image target whose content snaps to the target itself when found, and to screenAnchor when forced to the screen.
 	/// </summary>
 	static TargetManager Target(string name, string tag, Vector3 position, GameObject menu, Transform screenAnchor)
 	{

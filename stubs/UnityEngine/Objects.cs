@@ -167,7 +167,7 @@ namespace UnityEngine
 		public void StartCoroutine(IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				Engine.coroutines.Add(new Engine.Coroutine { owner = this, routine = routine });
+				Engine.coroutines.Add(new Engine.Coroutine { routine = routine });
 		}
 
 		internal void Call(string methodName, object value = null)
@@ -194,7 +194,6 @@ namespace UnityEngine
 	{
 		internal class Coroutine
 		{
-			public MonoBehaviour owner;
 			public IEnumerator routine;
 			public float waited;
 		}
@@ -221,7 +220,7 @@ namespace UnityEngine
 				if (coroutine.routine.Current is WaitForSeconds wait && (coroutine.waited += seconds) < wait.seconds)
 					continue;
 				coroutine.waited = 0;
-				if (coroutine.owner.gameObject.components.Contains(coroutine.owner) == false || coroutine.routine.MoveNext() == false)
+				if (coroutine.routine.MoveNext() == false)
 					coroutines.Remove(coroutine);
 			}
 			foreach (Video.VideoPlayer player in Object.FindObjectsOfType<Video.VideoPlayer>().Where(p => p.enabled))
