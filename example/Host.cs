@@ -34,7 +34,7 @@ public static class Host
 		switch (word.FirstOrDefault())
 		{
 			case "send":
-				GameObject.Find(word[1]).SendMessage(word[2], word.Length < 4 ? null : int.TryParse(word[3], out int number) ? number : word[3]);
+				GameObject.Find(word[1]).SendMessage(word[2], word.Length < 4 ? null : int.TryParse(word[3], out int number) ? number : bool.TryParse(word[3], out bool flag) ? flag : word[3]);
 				break;
 			case "mouse":
 				Input.SetAxis("Mouse X", Number(word[1]));

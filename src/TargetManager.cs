@@ -219,6 +219,10 @@ public class TargetManager : DefaultTrackableEventHandler
             }
             else if (e_SequenceMode == SequenceMode.VideoToContent)
             {
+                if (auco_StartVideoContent.t_AugmentedContent_ActivationButtonCanvas != null)
+                {
+                    HandleVisiblility(auco_StartVideoContent.t_AugmentedContent_ActivationButtonCanvas, false);
+                }
                 if (auco_StartVideoContent.t_AugmentedContent != null)
                 {
                     HandleVisiblility(auco_StartVideoContent.t_AugmentedContent, false);
@@ -442,7 +446,7 @@ public class TargetManager : DefaultTrackableEventHandler
                     {
                         vidc.Pause();
                     }
-                    if (ssvp != null)
+                    if (ssvp != null && ssvp.IsPlaying() == true)
                     {
                         ssvp.PlayPause();
                     }
@@ -506,6 +510,7 @@ public class TargetManager : DefaultTrackableEventHandler
 
     IEnumerator OpenPage(string openURL_st)
     {
+        leftApp = false;
         Application.OpenURL(openURL_st);
 
         // OnApplicationPause sets leftApp when the app goes to the background during this wait.
@@ -524,9 +529,12 @@ public class TargetManager : DefaultTrackableEventHandler
     /// <summary>
     /// Marks that the app went to the background, which OpenPage checks after its wait.
     /// </summary>
-    void OnApplicationPause()
+    void OnApplicationPause(bool pause_b)
     {
-        leftApp = true;
+        if (pause_b)
+        {
+            leftApp = true;
+        }
     }
 
     public void PlayButtonSound()

@@ -78,6 +78,13 @@ public class JobTests : System.IDisposable
 		Run("send ImageTarget1 AugmentedContentButtonPressed 1", "send ImageTarget1 OnTrackingLost");
 		Assert.False(Shown("Model") || Shown("Video") || Shown("InfoButton") || Shown("ReplayButton") || Player("Video").isPlaying);
 		Assert.True(Shown("Scanning"));
+
+		Host.Build();
+		Target(1).auco_StartVideoContent.t_AugmentedContent_ActivationButtonCanvas = new GameObject("IntroButton").AddComponent<Canvas>().transform;
+		Run("frames 1", "send ImageTarget1 OnTrackingFound");
+		Assert.True(Shown("IntroButton"));
+		Run("send ImageTarget1 OnTrackingLost");
+		Assert.False(Shown("IntroButton"));
 	}
 
 	[Fact]
@@ -120,6 +127,12 @@ public class JobTests : System.IDisposable
 
 		Run("send ImageTarget2 AugmentedContentButtonPressed 2");
 		Assert.True(Shown("ScreenVideo") && Player("ScreenVideo").isPlaying);
+
+		Host.Build();
+		Target(2).auco_Array[2].e_AugmentedContent_ButtonMode = ButtonMode.ToggleAndStay;
+		Target(2).auco_Array[2].b_AutoplayVideo = false;
+		Run("frames 1", "send ImageTarget2 AugmentedContentButtonPressed 2", "send ImageTarget2 AugmentedContentButtonPressed 2");
+		Assert.False(Shown("ScreenVideo") || Player("ScreenVideo").isPlaying);
 	}
 
 	[Fact]
@@ -167,7 +180,7 @@ public class JobTests : System.IDisposable
 		Assert.Equal("Application.OpenURL https://www.google.com", log.Last());
 
 		log.Clear();
-		Run("send ImageTarget1 OpenURL https://example.org/b", "frames 10", "send ImageTarget1 OnApplicationPause", "frames 40");
+		Run("send ImageTarget1 OpenURL https://example.org/b", "frames 10", "send ImageTarget1 OnApplicationPause true", "frames 40");
 		Assert.Equal(new[] { "Application.OpenURL https://example.org/b" }, log);
 	}
 
