@@ -21,7 +21,7 @@ public class SceneLoader : MonoBehaviour
 	{
 		Renderer[] renderers = content_t.GetComponentsInChildren<Renderer>(true);
 		Collider[] colliders = content_t.GetComponentsInChildren<Collider>(true);
-		Canvas[] canvas = content_t.GetComponentsInChildren<Canvas>(true);
+		Canvas[] canvases = content_t.GetComponentsInChildren<Canvas>(true);
 
 		foreach (Renderer renderer in renderers)
 		{
@@ -31,9 +31,9 @@ public class SceneLoader : MonoBehaviour
 		{
 			collider.enabled = show_b;
 		}
-		foreach (Canvas canva in canvas)
+		foreach (Canvas canvas in canvases)
 		{
-			canva.enabled = show_b;
+			canvas.enabled = show_b;
 		}
 	}
 
