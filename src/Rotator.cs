@@ -16,7 +16,6 @@ public class Rotator : MonoBehaviour
     {
         // Subtracting 100 degrees per second turns the element clockwise at a
         // frame-rate-independent speed.
-        Quaternion v_Rotation = Quaternion.Euler(0.0f, 0.0f, rt_Rotated.rotation.eulerAngles.z - Time.deltaTime * 100.0f);
-        rt_Rotated.rotation = v_Rotation;
+        rt_Rotated.rotation = Quaternion.Euler(0.0f, 0.0f, rt_Rotated.rotation.eulerAngles.z - Time.deltaTime * 100.0f);
     }
 }
