@@ -28,7 +28,7 @@ public class AugmentedContent
 	/// Defaults to the X axis.
 	/// </summary>
 	[Tooltip("If the rotation is set to one axis mode you can set the axis here.")]
-	public Vector3 v3_ObjectRotationAxis = new Vector3(1, 0, 0);
+	public Vector3 v3_ObjectRotationAxis = Vector3.right;
 
 	/// <summary>
 	/// Defaults to true, so content can be closed with a swipe unless this is unchecked.

@@ -20,7 +20,7 @@ public class PhysicsRotator : MonoBehaviour
 
     [Tooltip("The speed of the object rotation when dragging.")]
     public int f_RotationSpeed = 1000;
-    public Vector3 v3_RotationAxis = new Vector3(1.0f, 0.0f, 0.0f);
+    public Vector3 v3_RotationAxis = Vector3.right;
 
 
     public void Start()
